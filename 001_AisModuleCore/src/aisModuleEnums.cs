@@ -120,6 +120,18 @@ namespace AisModuleCore {
   [AttributeUsage(AttributeTargets.Class)]
   public class aisLongStartAttribute : Attribute { }
 
+  public class CaptionAttribute : Attribute {
+    public string Caption { get; }
+
+    public CaptionAttribute(string caption) => Caption = caption;
+  }
+
+  public class PortalAddressAttribute : Attribute {
+    public string PortalAddress { get; }
+
+    public PortalAddressAttribute(string portalAddress) => PortalAddress = portalAddress;
+  }
+
   public enum aisModuleParamKey {
     ModuleID,
     CIsso,

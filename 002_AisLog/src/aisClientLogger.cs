@@ -107,10 +107,8 @@ namespace AisLog
                         break;
                 }
 
-                // The printed date and time are the moment of display, not the entry's own
-                // itemTime.
                 string text = string.Format("{0} {1} {2} {3}",
-                DateTime.Now.ToShortDateString(), DateTime.Now.ToLongTimeString(), header, item.message);
+                item.itemTime.ToShortDateString(), item.itemTime.ToLongTimeString(), header, item.message);
 
                 ConsoleWrite(text, color);
             }
