@@ -28,6 +28,13 @@ namespace AisTests {
       string line = aisLogger.Write(aisLogger.LogFileName, "default log " + Guid.NewGuid(), aisLogItemType.Success);
 
       Assert.Contains(line, read(aisLogger.GetFullLog()));
+
+      var written = (string[])ProgramDomain.Run(() => {
+        string plain = aisLogger.Write("plain default log " + Guid.NewGuid());
+        MemoryStream log = aisLogger.GetFullLog();
+        AppDomain.CurrentDomain.SetData("result", new[] { plain, log == null ? null : read(log) });
+      });
+      Assert.Contains(written[0], written[1]);
     }
 
     [Fact]

@@ -115,4 +115,12 @@ namespace AisTests {
       Assert.Equal(aisAccess.Deny, new FreshReportPlugin().GetAccess(null, 0));
     }
   }
+
+  public class AisModuleEnumTests {
+    [Fact]
+    public void ApplicationTypeNoneIsNoOtherType() {
+      Assert.NotEqual(aisApplicationType.ServerABDM, aisApplicationType.None);
+      Assert.Equal("None", aisApplicationType.None.ToString());
+    }
+  }
 }

@@ -201,10 +201,7 @@ namespace AisModuleCore {
     WebPortal = 1000,
     [Description("Утилита резервного копирования")]
     BackupUtility = 2000,
-    /// <summary>
-    /// None is 3, the same value as ServerABDM, so the two cannot be told apart by value.
-    /// </summary>
-    None = 3,
+    None = -1,
     [Description("Утилита генерации всяких данных для ИССО")]
     DataGen = 3000,
   }

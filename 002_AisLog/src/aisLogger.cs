@@ -85,10 +85,10 @@ namespace AisLog
         }
 
         /// <summary>
-        /// Processes running as the system account log beside this library's file instead of in the
+        /// Processes running as the Windows system account log beside this library's file instead of in the
         /// per-user data folder.
         /// </summary>
-        private static string logDirectory => System.Security.Principal.WindowsIdentity.GetCurrent().IsSystem
+        private static string logDirectory => new OSInfo().IsWindows() && System.Security.Principal.WindowsIdentity.GetCurrent().IsSystem
             ? System.IO.Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().GetModules()[0].FullyQualifiedName)
             : aisLogger.GetDataPath();
 
@@ -127,7 +127,7 @@ namespace AisLog
                 // определим путь к файлу журнала
                 // если сервис, то сформируем признак in system
                 string logPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetModules()[0].FullyQualifiedName);
-                if (!System.Security.Principal.WindowsIdentity.GetCurrent().IsSystem)
+                if (!new OSInfo().IsWindows() || !System.Security.Principal.WindowsIdentity.GetCurrent().IsSystem)
                 {
                     logPath = aisLogger.GetDataPath();
                     if (!Directory.Exists(logPath)) Directory.CreateDirectory(logPath);
@@ -172,8 +172,9 @@ namespace AisLog
 
             // Built with fixed numeric formats so file lines look the same under every culture,
             // unlike the item ToString.
-            string date = string.Format("{0}.{1}.{2}", DateTime.Now.Day.ToString("00"), DateTime.Now.Month.ToString("00"), DateTime.Now.Year);
-            string time = string.Format("{0}:{1}:{2}", DateTime.Now.Hour.ToString("00"), DateTime.Now.Minute.ToString("00"), DateTime.Now.Second.ToString("00"));
+            DateTime now = DateTime.Now;
+            string date = string.Format("{0}.{1}.{2}", now.Day.ToString("00"), now.Month.ToString("00"), now.Year);
+            string time = string.Format("{0}:{1}:{2}", now.Hour.ToString("00"), now.Minute.ToString("00"), now.Second.ToString("00"));
 
             string LogItem = string.Format("{0} {1} {2} {3}", date, time, itemType, message);
 
@@ -305,15 +306,14 @@ namespace AisLog
             // определим путь к файлу журнала 
             string logPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().GetModules()[0].FullyQualifiedName);
             
-            // Mirrors the directory choice of Write for a null file name, but without the OSInfo
-            // check.
-            if (!System.Security.Principal.WindowsIdentity.GetCurrent().IsSystem)
+            // Mirrors the directory choice of Write for a null file name.
+            if (!new OSInfo().IsWindows() || !System.Security.Principal.WindowsIdentity.GetCurrent().IsSystem)
             {
                 logPath = aisLogger.GetDataPath(); 
 
                 // No log folder yet means nothing was ever written for this user, so the result is
-                // null.
-                if (!Directory.Exists(logPath)) return null;
+                // null unless logFile is a full path.
+                if (!Directory.Exists(logPath) && !Path.IsPathRooted(logFile)) return null;
             }
 
             try
