@@ -79,9 +79,7 @@ namespace AisLog
 
             string localAppData = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
             // Any of the three version fields being null makes Path.Combine throw.
-            string d0 = Path.Combine(localAppData, appCompany, appName, appVersion);
-
-            return d0;
+            return Path.Combine(localAppData, appCompany, appName, appVersion);
         }
 
         /// <summary>
@@ -147,7 +145,7 @@ namespace AisLog
         public static string Write(string message, aisLogItemType type, aisLogVerbosity verbosity = aisLogVerbosity.Normal)
         {
             // The null file name selects DefaultFileName and the platform-based log directory.
-            return Write((string)null, message, type, verbosity);
+            return Write(null, message, type, verbosity);
         }
         /// <summary>
         /// запись сообщения в журнал с указанием его типа и степени детализации
@@ -320,8 +318,7 @@ namespace AisLog
             {
                 // A full path in logFile replaces logPath, because Path.Combine drops the first
                 // part when the second is rooted.
-                var stream = new MemoryStream(File.ReadAllBytes(Path.Combine(logPath, logFile == null ? DefaultFileName : logFile)));
-                return stream;
+                return new MemoryStream(File.ReadAllBytes(Path.Combine(logPath, logFile == null ? DefaultFileName : logFile)));
             }
             catch (Exception ex)
             {

@@ -16,8 +16,8 @@ namespace AisModuleCore {
     /// </summary>
     public virtual Type[] PluginTypes => IAis7Connect.ais7Assembly.GetTypes<aisModulePlugin, aisModulePluginAttribute>(a => a.FirstOrDefault()?.BaseModuleType == this.GetType(), null, null);
 
-    public Type GetPluginType<T>() => PluginTypes.ToList().FirstOrDefault(i => i.IsSubclassOf(typeof(T)) || i.GetInterfaces().Contains(typeof(T)));
-    public IEnumerable<Type> GetPluginTypes<T>() => PluginTypes.ToList().Where(i => i.IsSubclassOf(typeof(T)) || i.GetInterfaces().Contains(typeof(T)));
+    public Type GetPluginType<T>() => PluginTypes.FirstOrDefault(i => i.IsSubclassOf(typeof(T)) || i.GetInterfaces().Contains(typeof(T)));
+    public IEnumerable<Type> GetPluginTypes<T>() => PluginTypes.Where(i => i.IsSubclassOf(typeof(T)) || i.GetInterfaces().Contains(typeof(T)));
 
     public T GetPlugin<T>() {
       var plType = GetPluginType<T>();
@@ -30,7 +30,7 @@ namespace AisModuleCore {
         return (T)res;
       // Needs a public parameterless constructor; the cast to aisModulePlugin below throws
       // NullReferenceException if the type does not derive from it.
-      res = (T)Activator.CreateInstance(plType);
+      res = Activator.CreateInstance(plType);
       if ((res as aisModulePlugin).StoreInCollection)
         pluginsStore.Add(res);
       return (T)res;

@@ -47,7 +47,7 @@ namespace AisModuleCore {
     /// must not be null.
     /// </summary>
     public override bool Equals(object obj) => obj.GetType() == this.GetType() && (obj as aisModule).MParams.Equals(MParams);
-    public virtual bool Equals(aisModuleParams mParams) => MParams.Equals((object)mParams);
+    public virtual bool Equals(aisModuleParams mParams) => MParams.Equals(mParams);
     /// <summary>
     /// Hash stays reference based, so modules that are Equal may still hash differently in hashed
     /// collections.
